@@ -1,0 +1,48 @@
+using System;
+using System.Net.Mail;
+
+namespace Ralvanor.DataAccesLayer
+{
+    public class EmailSend
+    {
+        static string smtpClient = "smtp.gmail.com";
+        static string smtpPort = "587";
+        static string password = "YOUR_SMTP_PASSWORD";
+        static bool enableSSL = true;
+        static string from = "noreply@mail.example";
+        private const string hataGidecekMail = "errorlog@mail.example";
+
+        public void SendEmail(LogLine log)
+        {
+            string mailBody = null;
+            try
+            {
+                MailMessage msg = new MailMessage();
+                SmtpClient Smtp = new SmtpClient(smtpClient);
+
+                msg.Subject = "Ralvanor Hata";
+
+                mailBody = "Sorgu_Id: " + log.SORGU_ID + "<br> Mail_Id: " + log.MAIL_ID + "<br> Message: " + log.MESSAGE + "<br> Html: " + log.HTML;
+
+                msg.Body = mailBody;
+
+                msg.From = new MailAddress(from);
+
+                Smtp.Port = Convert.ToInt32(smtpPort);
+                Smtp.Credentials = new System.Net.NetworkCredential(from, password);
+
+                Smtp.EnableSsl = Convert.ToBoolean(enableSSL);
+
+                msg.To.Add(hataGidecekMail);
+
+                msg.IsBodyHtml = true;
+                msg.To.Add(from);
+
+                Smtp.Send(msg);
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}
