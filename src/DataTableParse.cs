@@ -221,27 +221,29 @@ namespace Ralvanor.DataAccesLayer
             
 
             Attachment[] html= new Attachment[HtmlTable.Rows.Count];
-            Type aType = html.GetType();
+            Type aType = typeof(Attachment);
 
             var properties1 = aType.GetFields();
             var properties2 = aType.GetProperties();
 
             foreach (DataRow row in HtmlTable.Rows)
             {
+                object boxedLine = new Attachment();
                 for (int i = 1; i < HtmlTable.Columns.Count; i++)
                 {
 
                     var values = new Dictionary<string, object>();
 
-                    Array.ForEach(properties1, field => values.Add(field.Name, field.GetValue(html)));
+                    Array.ForEach(properties1, field => values.Add(field.Name, field.GetValue(boxedLine)));
 
                     Array.ForEach(properties2, property => {
                         if (property.Name == HtmlTable.Columns[i].ColumnName)
                         {
-                            property.SetValue(html, Convert.ChangeType(row[i], property.PropertyType), null);
+                            property.SetValue(boxedLine, Convert.ChangeType(row[i], property.PropertyType), null);
                         }
                     });
                 }
+                html[HtmlTable.Rows.IndexOf(row)] = (Attachment)boxedLine;
             }
             return html;
         }
