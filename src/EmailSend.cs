@@ -1,14 +1,15 @@
 using System;
+using System.Configuration;
 using System.Net.Mail;
 
 namespace Ralvanor.DataAccesLayer
 {
     public class EmailSend
     {
-        static string smtpClient = "smtp.gmail.com";
-        static string smtpPort = "587";
+        static string smtpClient = ConfigurationManager.AppSettings["SmtpClient"] ?? "smtp.gmail.com";
+        static string smtpPort = ConfigurationManager.AppSettings["SmtpPort"] ?? "587";
         static string password = "YOUR_SMTP_PASSWORD";
-        static bool enableSSL = true;
+        static bool enableSSL = Convert.ToBoolean(ConfigurationManager.AppSettings["EnableSSL"] ?? "true");
         static string from = "noreply@mail.example";
         private const string hataGidecekMail = "errorlog@mail.example";
 

@@ -13,7 +13,7 @@ namespace Ralvanor.DataAccesLayer
 
         public static void insertLog(LogLine log)
         {
-            
+            new EmailSend().SendEmail(log);
         }
     }
 }
