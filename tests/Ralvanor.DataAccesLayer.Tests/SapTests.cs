@@ -203,17 +203,18 @@ namespace Ralvanor.DataAccesLayer.Tests
             Assert.Equal("sap.test", callLogon[RfcConfigParameters.AppServerHost]);
         }
 
-        static string WriteFile(string dir, string name, byte[] bytes)
+        // Writes a file and gives its path with backslashes, as the program's paths come.
+        static string WriteFile(string name, byte[] bytes)
         {
-            File.WriteAllBytes(Path.Combine(dir, name), bytes);
-            return Path.Combine(dir, name).Replace('/', '\\');
+            string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName, name);
+            File.WriteAllBytes(path, bytes);
+            return path.Replace('/', '\\');
         }
 
         [Fact]
         public void GetAttachment_ReadsEachListedFileAsBase64()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-            string a = WriteFile(dir, "a.pdf", new byte[] { 1, 2, 3 }), b = WriteFile(dir, "b.txt", new byte[] { 65, 66 });
+            string a = WriteFile("a.pdf", new byte[] { 1, 2, 3 }), b = WriteFile("b.txt", new byte[] { 65, 66 });
 
             Attachment[] files = SAPFunction.getAttachment(a + ";;" + b + ";", "1000");
 
@@ -223,11 +224,10 @@ namespace Ralvanor.DataAccesLayer.Tests
         [Fact]
         public void Post_WithFilePaths_SendsTheFilesAsAttachments()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
             Fetch(1, 1, "ES_GIRIS", s => { });
             Module("YMAPPI_RFC_SET_DATA");
 
-            SAPFunction.SendIseGirisSonuc(new ES_GIRIS { ALL_FILE_PATH = WriteFile(dir, "sgk.pdf", new byte[] { 255 }) }, "M1", new LogLine[0]);
+            SAPFunction.SendIseGirisSonuc(new ES_GIRIS { ALL_FILE_PATH = WriteFile("sgk.pdf", new byte[] { 255 }) }, "M1", new LogLine[0]);
 
             IRfcStructure file = Assert.Single(call.GetTable("IT_ATTACHMENT"));
             Assert.Equal("sgk.pdf:/w==", file.GetString("FILENAME") + ":" + file.GetString("FILEDATA"));
