@@ -3,7 +3,6 @@
 // The SAP side is RfcRepository.FunctionModules: handlers, by function name, that play SAP's
 // function modules. A test or an example fills it; Invoke hands the function to its handler.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 
