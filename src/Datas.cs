@@ -261,11 +261,10 @@ namespace Ralvanor.DataAccesLayer
         /// </summary>
         public static SAP.Middleware.Connector.IRfcFunction GetSapFuncProperities(String FuncName)
         {
-            cfg = new ECCDestinationConfig();
+            if (cfg == null) cfg = new ECCDestinationConfig();
 
-            // The configuration can be registered only once per process, so only the first cfg
-            // instance is ever registered. Later instances still work because GetParameters reads
-            // the shared static sapParameters, not instance state.
+            // The configuration can be registered only once per process, so cfg is made once and
+            // kept: it is the registered instance, whose ConfigurationChanged the connector hears.
             if (!SAP.Middleware.Connector.RfcDestinationManager.IsDestinationConfigurationRegistered())
                 SAP.Middleware.Connector.RfcDestinationManager.RegisterDestinationConfiguration(cfg);
 
@@ -285,10 +284,10 @@ namespace Ralvanor.DataAccesLayer
         /// </summary>
         public static SAP.Middleware.Connector.IRfcFunction GetSapFuncProperitiesWithParameters(String FuncName, SapParameters sapPrm)
         {
-            cfg = new ECCDestinationConfig();
+            if (cfg == null) cfg = new ECCDestinationConfig();
             // This must be set before GetDestination, which can call GetParameters and read this
             // field.
-            sapParameters = sapPrm;
+            ECCDestinationConfig.SetParameters(sapPrm);
             if (!SAP.Middleware.Connector.RfcDestinationManager.IsDestinationConfigurationRegistered())
                 SAP.Middleware.Connector.RfcDestinationManager.RegisterDestinationConfiguration(cfg);
 
@@ -320,11 +319,22 @@ namespace Ralvanor.DataAccesLayer
 
             public event SAP.Middleware.Connector.RfcDestinationManager.ConfigurationChangeHandler ConfigurationChanged;
 
-            // This method can be used to indicate that the configuration 
-            // changed is possible. 
+            // SetParameters raises ConfigurationChanged when the logon values are set again.
             public bool ChangeEventsSupported()
             {
-                return false;
+                return true;
+            }
+
+            /// <summary>
+            /// Stores the logon values that GetParameters reads and tells the connector that "MKO"
+            /// changed. The connector keeps a destination once it is made, so without the event a
+            /// later logon with other values would still use the first ones.
+            /// </summary>
+            internal static void SetParameters(SapParameters sapPrm)
+            {
+                sapParameters = sapPrm;
+                if (cfg.ConfigurationChanged != null)
+                    cfg.ConfigurationChanged("MKO", new SAP.Middleware.Connector.RfcConfigurationEventArgs(SAP.Middleware.Connector.RfcConfigParameters.EventType.CHANGED));
             }
 
             /// <summary>
@@ -358,10 +368,10 @@ namespace Ralvanor.DataAccesLayer
             {
                 try
                 {
-                    cfg = new ECCDestinationConfig();
+                    if (cfg == null) cfg = new ECCDestinationConfig();
                     // Stored before GetDestination so the registered configuration reads these
                     // logon values.
-                    sapParameters = sapPrm;
+                    SetParameters(sapPrm);
 
                     if (!SAP.Middleware.Connector.RfcDestinationManager.IsDestinationConfigurationRegistered())
                         SAP.Middleware.Connector.RfcDestinationManager.RegisterDestinationConfiguration(cfg);
@@ -382,7 +392,7 @@ namespace Ralvanor.DataAccesLayer
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show(ex.ToString());
-                    return null;
+                    throw;
                 }
             }
         }

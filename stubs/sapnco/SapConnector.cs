@@ -13,6 +13,8 @@ namespace SAP.Middleware.Connector
     public interface IDestinationConfiguration
     {
         RfcConfigParameters GetParameters(string destinationName);
+        bool ChangeEventsSupported();
+        event RfcDestinationManager.ConfigurationChangeHandler ConfigurationChanged;
     }
 
     /// <summary>Logon values of one destination, by parameter name.</summary>
@@ -28,13 +30,26 @@ namespace SAP.Middleware.Connector
         public const string PoolSize = "POOL_SIZE";
         public const string SystemID = "SYSID";
         public const string AbapDebug = "ABAP_DEBUG";
+
+        public enum EventType { CHANGED }
+    }
+
+    public class RfcConfigurationEventArgs : EventArgs
+    {
+        public RfcConfigurationEventArgs(RfcConfigParameters.EventType changeType)
+        {
+            ChangeType = changeType;
+        }
+
+        public RfcConfigParameters.EventType ChangeType { get; private set; }
     }
 
     public static class RfcDestinationManager
     {
-        public delegate void ConfigurationChangeHandler(string destinationName);
+        public delegate void ConfigurationChangeHandler(string destinationName, RfcConfigurationEventArgs args);
 
         private static IDestinationConfiguration configuration;
+        private static readonly Dictionary<string, RfcDestination> destinations = new Dictionary<string, RfcDestination>();
 
         public static bool IsDestinationConfigurationRegistered()
         {
@@ -46,14 +61,22 @@ namespace SAP.Middleware.Connector
             if (configuration != null)
                 throw new InvalidOperationException("A destination configuration is already registered.");
             configuration = config;
+            if (config.ChangeEventsSupported())
+                config.ConfigurationChanged += (name, args) => destinations.Remove(name);
         }
 
-        /// <summary>Asks the registered configuration for the destination's parameters on every call.</summary>
+        /// <summary>
+        /// Makes a destination from the registered configuration's parameters once, and keeps it
+        /// until the configuration raises ConfigurationChanged for it.
+        /// </summary>
         public static RfcDestination GetDestination(string name)
         {
             if (configuration == null)
                 throw new InvalidOperationException("No destination configuration is registered.");
-            return new RfcDestination(configuration.GetParameters(name));
+            RfcDestination destination;
+            if (!destinations.TryGetValue(name, out destination))
+                destinations.Add(name, destination = new RfcDestination(configuration.GetParameters(name)));
+            return destination;
         }
     }
 

@@ -42,6 +42,9 @@ namespace Ralvanor.DataAccesLayer.Tests
             DataRow row = Assert.Single(table.Rows.Cast<DataRow>());
             Assert.Equal("12345678901", row["TCKN"]);
             Assert.Equal(12, row["GUNSAYISI"]);
+
+            SAPFunction.get_data_from_sap("Q1", 1, 1, new SapParameters { AppServerHost = "sap2.test" });
+            Assert.Equal("sap2.test", callLogon[RfcConfigParameters.AppServerHost]);
         }
 
         [Fact]
