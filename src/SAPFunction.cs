@@ -276,9 +276,7 @@ namespace Ralvanor.DataAccesLayer
                 else
                     fileName = "Dosya Eki";
 
-                // OpenOrCreate with ReadWrite means the file must be writable by this process, not
-                // just readable.
-                using (FileStream fileStream = new FileStream(item.ToString(), FileMode.OpenOrCreate, FileAccess.ReadWrite))
+                using (FileStream fileStream = new FileStream(item.ToString(), FileMode.Open, FileAccess.Read))
                 {
                     using (BinaryReader binaryReader = new BinaryReader(fileStream))
                     {
@@ -323,10 +321,9 @@ namespace Ralvanor.DataAccesLayer
 
                 foreach (userDetail user in tarih_user_list)
                 {
-                    // A row is sent when the id is not "-1" or has 11 characters. A null
-                    // TCKimlikNo throws on Length only when it is not "-1", so a null value never
-                    // reaches Length.
-                    if (user.TCKimlikNo != "-1" || user.TCKimlikNo.Length == 11)
+                    // A row is sent only when the id is not "-1" and has 11 characters, so the
+                    // marker, a null and a malformed id are skipped.
+                    if (user.TCKimlikNo != "-1" && user.TCKimlikNo?.Length == 11)
                     {
 
                         structureUser.Append();
@@ -367,7 +364,7 @@ namespace Ralvanor.DataAccesLayer
                 foreach (userDetail arsiv in arsiv_user_list)
                 {
 
-                    if (arsiv.TCKimlikNo != "-1" || arsiv.TCKimlikNo.Length == 11)
+                    if (arsiv.TCKimlikNo != "-1" && arsiv.TCKimlikNo?.Length == 11)
                     {
                         structureUser.Append();
                         structureUser.SetValue("SORGU_ID", izinci_line.SORGU_ID);
