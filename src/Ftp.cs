@@ -19,7 +19,7 @@ namespace Ralvanor.DataAccesLayer
             try
             {
                 FileVersionInfo fileVersion = FileVersionInfo.GetVersionInfo(assembly.Location);
-                int currentVersion = Convert.ToInt32(fileVersion.FileVersion.Replace(".", ""));
+                Version currentVersion = new Version(fileVersion.FileVersion);
 
                 WebClient client = ExtendedWebclient.getWebClient();
 
@@ -37,7 +37,7 @@ namespace Ralvanor.DataAccesLayer
                 {
                     if (node.Name == "Ralvanor")
                     {
-                        int apiVersion = Convert.ToInt32(node.InnerText.Replace(".", ""));
+                        Version apiVersion = new Version(node.InnerText);
                         if (currentVersion < apiVersion) return "E";
                     }
                     else if (node.Name == "Status")
