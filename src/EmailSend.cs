@@ -18,28 +18,29 @@ namespace Ralvanor.DataAccesLayer
             string mailBody = null;
             try
             {
-                MailMessage msg = new MailMessage();
-                SmtpClient Smtp = new SmtpClient(smtpClient);
+                using (MailMessage msg = new MailMessage())
+                using (SmtpClient Smtp = new SmtpClient(smtpClient))
+                {
+                    msg.Subject = "Ralvanor Hata";
 
-                msg.Subject = "Ralvanor Hata";
+                    mailBody = "Sorgu_Id: " + log.SORGU_ID + "<br> Mail_Id: " + log.MAIL_ID + "<br> Message: " + log.MESSAGE + "<br> Html: " + log.HTML;
 
-                mailBody = "Sorgu_Id: " + log.SORGU_ID + "<br> Mail_Id: " + log.MAIL_ID + "<br> Message: " + log.MESSAGE + "<br> Html: " + log.HTML;
+                    msg.Body = mailBody;
 
-                msg.Body = mailBody;
+                    msg.From = new MailAddress(from);
 
-                msg.From = new MailAddress(from);
+                    Smtp.Port = Convert.ToInt32(smtpPort);
+                    Smtp.Credentials = new System.Net.NetworkCredential(from, password);
 
-                Smtp.Port = Convert.ToInt32(smtpPort);
-                Smtp.Credentials = new System.Net.NetworkCredential(from, password);
+                    Smtp.EnableSsl = Convert.ToBoolean(enableSSL);
 
-                Smtp.EnableSsl = Convert.ToBoolean(enableSSL);
+                    msg.To.Add(hataGidecekMail);
 
-                msg.To.Add(hataGidecekMail);
+                    msg.IsBodyHtml = true;
+                    msg.To.Add(from);
 
-                msg.IsBodyHtml = true;
-                msg.To.Add(from);
-
-                Smtp.Send(msg);
+                    Smtp.Send(msg);
+                }
             }
             catch (Exception)
             {
