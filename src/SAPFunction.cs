@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using SAP.Middleware.Connector;
-using System.Linq;
 
 namespace Ralvanor.DataAccesLayer
 {
@@ -68,7 +67,7 @@ namespace Ralvanor.DataAccesLayer
         {
             try
             {
-                IRfcFunction rfc = SapConnect.GetSapFuncProperities("YMAPPI_RFC_SET_TAHAKKUK"); ;
+                IRfcFunction rfc = SapConnect.GetSapFuncProperities("YMAPPI_RFC_SET_TAHAKKUK");
 
                 IRfcTable structure = rfc.GetTable("IT_TH_BASLIK");
                 rfc.SetValue("I_SORGU_ID", Sorgu_Id);
@@ -130,7 +129,7 @@ namespace Ralvanor.DataAccesLayer
         {
             try
             {
-                IRfcFunction rfc = SapConnect.GetSapFuncProperities("YMAPPI_RFC_SET_AG_DESTEK"); ;
+                IRfcFunction rfc = SapConnect.GetSapFuncProperities("YMAPPI_RFC_SET_AG_DESTEK");
                 rfc.SetValue("I_SORGU_ID", Sorgu_Id);
                 IRfcTable structure = rfc.GetTable("IT_AG_DESTEK");
                 foreach (ZHR_BILDIRGE_ASGARI item in destekList)
