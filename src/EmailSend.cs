@@ -32,7 +32,7 @@ namespace Ralvanor.DataAccesLayer
                     Smtp.Port = Convert.ToInt32(smtpPort);
                     Smtp.Credentials = new System.Net.NetworkCredential(from, password);
 
-                    Smtp.EnableSsl = Convert.ToBoolean(enableSSL);
+                    Smtp.EnableSsl = enableSSL;
 
                     msg.To.Add(hataGidecekMail);
 

@@ -43,7 +43,7 @@ namespace Ralvanor.DataAccesLayer
 
                 if (UpdateProxy)
                 {
-                    wc.Proxy.Credentials = (ICredentials)ndd;
+                    wc.Proxy.Credentials = ndd;
                 }
                 else
                 {

@@ -275,7 +275,7 @@ namespace Ralvanor.DataAccesLayer
                 else
                     fileName = "Dosya Eki";
 
-                using (FileStream fileStream = new FileStream(item.ToString(), FileMode.Open, FileAccess.Read))
+                using (FileStream fileStream = new FileStream(item, FileMode.Open, FileAccess.Read))
                 {
                     using (BinaryReader binaryReader = new BinaryReader(fileStream))
                     {
