@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 
 namespace Ralvanor.DataAccesLayer
@@ -24,14 +23,7 @@ namespace Ralvanor.DataAccesLayer
                 // its name.
                 for (int i = 1; i < ralvanorTable.Columns.Count; i++)
                 {
-                    var fields = aType.GetFields();
                     var properties = aType.GetProperties();
-
-
-
-                    var values = new Dictionary<string, object>();
-
-                    Array.ForEach(fields, field => values.Add(field.Name, field.GetValue(ralvanorLine)));
 
                     Array.ForEach(properties, property => {
                         if (property.Name == ralvanorTable.Columns[i].ColumnName)
@@ -60,12 +52,7 @@ namespace Ralvanor.DataAccesLayer
             {
                 for (int i = 1; i < ralvanorTable.Columns.Count; i++)
                 {
-                    var fields = aType.GetFields();
                     var properties = aType.GetProperties();
-
-                    var values = new Dictionary<string, object>();
-
-                    Array.ForEach(fields, field => values.Add(field.Name, field.GetValue(ralvanorLine)));
 
                     Array.ForEach(properties, property => {
                         if (property.Name == ralvanorTable.Columns[i].ColumnName)
@@ -92,12 +79,7 @@ namespace Ralvanor.DataAccesLayer
             {
                 for (int i = 1; i < ralvanorTable.Columns.Count; i++)
                 {
-                    var fields = aType.GetFields();
                     var properties = aType.GetProperties();
-
-                    var values = new Dictionary<string, object>();
-
-                    Array.ForEach(fields, field => values.Add(field.Name, field.GetValue(viziteLine)));
 
                     Array.ForEach(properties, property => {
                         if (property.Name == ralvanorTable.Columns[i].ColumnName)
@@ -126,12 +108,7 @@ namespace Ralvanor.DataAccesLayer
             {
                 for (int i = 1; i < ralvanorTable.Columns.Count; i++)
                 {
-                    var fields = aType.GetFields();
                     var properties = aType.GetProperties();
-
-                    var values = new Dictionary<string, object>();
-
-                    Array.ForEach(fields, field => values.Add(field.Name, field.GetValue(boxedLine)));
 
                     Array.ForEach(properties, property => {
                         if (property.Name == ralvanorTable.Columns[i].ColumnName)
@@ -160,12 +137,7 @@ namespace Ralvanor.DataAccesLayer
             {
                 for (int i = 1; i < ralvanorTable.Columns.Count; i++)
                 {
-                    var fields = aType.GetFields();
                     var properties = aType.GetProperties();
-
-                    var values = new Dictionary<string, object>();
-
-                    Array.ForEach(fields, field => values.Add(field.Name, field.GetValue(boxedLine)));
 
                     Array.ForEach(properties, property => {
                         if (property.Name == ralvanorTable.Columns[i].ColumnName)
@@ -191,20 +163,13 @@ namespace Ralvanor.DataAccesLayer
             ES_BILDIRGE bildirgeLine = new ES_BILDIRGE();
             Type aType = bildirgeLine.GetType();
 
-            var properties1 = aType.GetFields();
-            var properties2 = aType.GetProperties();
+            var properties = aType.GetProperties();
 
             foreach (DataRow row in ralvanorTable.Rows)
             {
                 for (int i = 1; i < ralvanorTable.Columns.Count; i++)
                 {
-                    
-
-                    var values = new Dictionary<string, object>();
-
-                    Array.ForEach(properties1, field => values.Add(field.Name, field.GetValue(bildirgeLine)));
-
-                    Array.ForEach(properties2, property => {
+                    Array.ForEach(properties, property => {
                         if (property.Name == ralvanorTable.Columns[i].ColumnName)
                         {
                             property.SetValue(bildirgeLine, Convert.ChangeType(row[i], property.PropertyType), null);
@@ -223,20 +188,14 @@ namespace Ralvanor.DataAccesLayer
             Attachment[] html= new Attachment[HtmlTable.Rows.Count];
             Type aType = typeof(Attachment);
 
-            var properties1 = aType.GetFields();
-            var properties2 = aType.GetProperties();
+            var properties = aType.GetProperties();
 
             foreach (DataRow row in HtmlTable.Rows)
             {
                 object boxedLine = new Attachment();
                 for (int i = 1; i < HtmlTable.Columns.Count; i++)
                 {
-
-                    var values = new Dictionary<string, object>();
-
-                    Array.ForEach(properties1, field => values.Add(field.Name, field.GetValue(boxedLine)));
-
-                    Array.ForEach(properties2, property => {
+                    Array.ForEach(properties, property => {
                         if (property.Name == HtmlTable.Columns[i].ColumnName)
                         {
                             property.SetValue(boxedLine, Convert.ChangeType(row[i], property.PropertyType), null);

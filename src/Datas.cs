@@ -271,9 +271,7 @@ namespace Ralvanor.DataAccesLayer
             // parameter set.
             dest = SAP.Middleware.Connector.RfcDestinationManager.GetDestination("MKO");
             repo = dest.Repository;
-            SAP.Middleware.Connector.IRfcFunction rfc_func = repo.CreateFunction(FuncName);
-
-            return rfc_func;
+            return repo.CreateFunction(FuncName);
         }
 
 
@@ -292,9 +290,7 @@ namespace Ralvanor.DataAccesLayer
 
             dest = SAP.Middleware.Connector.RfcDestinationManager.GetDestination("MKO");
             repo = dest.Repository;
-            SAP.Middleware.Connector.IRfcFunction rfc_func = repo.CreateFunction(FuncName);
-
-            return rfc_func;
+            return repo.CreateFunction(FuncName);
         }
 
         /// <summary>
@@ -384,9 +380,7 @@ namespace Ralvanor.DataAccesLayer
                     rfc_func.SetValue("I_PROG", procces);
                     rfc_func.SetValue("I_SUB_PROG", subProcces);
                     rfc_func.Invoke(dest);
-                    SAP.Middleware.Connector.IRfcStructure st = rfc_func.GetStructure(tableName);
-
-                    return st;
+                    return rfc_func.GetStructure(tableName);
                 }
                 catch (Exception ex)
                 {

@@ -15,7 +15,6 @@ namespace Ralvanor.DataAccesLayer
 
         public void SendEmail(LogLine log)
         {
-            string mailBody = null;
             try
             {
                 using (MailMessage msg = new MailMessage())
@@ -23,9 +22,7 @@ namespace Ralvanor.DataAccesLayer
                 {
                     msg.Subject = "Ralvanor Hata";
 
-                    mailBody = "Sorgu_Id: " + log.SORGU_ID + "<br> Mail_Id: " + log.MAIL_ID + "<br> Message: " + log.MESSAGE + "<br> Html: " + log.HTML;
-
-                    msg.Body = mailBody;
+                    msg.Body = "Sorgu_Id: " + log.SORGU_ID + "<br> Mail_Id: " + log.MAIL_ID + "<br> Message: " + log.MESSAGE + "<br> Html: " + log.HTML;
 
                     msg.From = new MailAddress(from);
 

@@ -22,7 +22,6 @@ namespace Ralvanor.DataAccesLayer
         public static DataTable get_data_from_sap(string Sorgu_Id,int procces,int sub_procces,SapParameters sapPrm)
         {
             string tableName = null;
-            DataTable Dt = new DataTable();
 
 
             if (procces == 1)
@@ -49,9 +48,7 @@ namespace Ralvanor.DataAccesLayer
             
            // For an unknown process or sub-process, tableName stays null and is still passed to
            // GetData.
-           Dt= SapConnect.GetData(tableName,procces,sub_procces, Sorgu_Id, sapPrm);
-
-            return Dt;
+           return SapConnect.GetData(tableName,procces,sub_procces, Sorgu_Id, sapPrm);
         }
 
         #endregion
@@ -709,9 +706,7 @@ namespace Ralvanor.DataAccesLayer
                 rfc.SetValue("I_MAIL_ID", Mail_Id);
 
                 rfc = SapConnect.callRfcFunction(rfc);
-                IRfcTable table = rfc.GetTable("ET_PDF");
-
-                return table;
+                return rfc.GetTable("ET_PDF");
             }
             catch (Exception)
             {
@@ -731,9 +726,7 @@ namespace Ralvanor.DataAccesLayer
                 rfc.SetValue("I_MAIL_ID", Mail_Id);
 
                 rfc = SapConnect.callRfcFunction(rfc);
-                IRfcTable table = rfc.GetTable("ET_HTML");
-
-                return table;
+                return rfc.GetTable("ET_HTML");
             }
             catch (Exception)
             {
