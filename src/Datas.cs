@@ -158,12 +158,12 @@ namespace Ralvanor.DataAccesLayer
         /// Turns one RFC structure into a single-row DataTable named after it. Each element becomes
         /// one column, in the structure's own element order.
         /// </summary>
-        private static DataTable ToDataTable(this SAP.Middleware.Connector.IRfcStructure sapStucture, string name)
+        private static DataTable ToDataTable(this SAP.Middleware.Connector.IRfcStructure sapStructure, string name)
         {
             var myDataTable = new DataTable(name);
-            for (var i = 0; i < sapStucture.ElementCount; i++)
+            for (var i = 0; i < sapStructure.ElementCount; i++)
             {
-                var elementMetadata = sapStucture.GetElementMetadata(i);
+                var elementMetadata = sapStructure.GetElementMetadata(i);
                 // Column types come from GetDataType, so each value set below must match that
                 // type. For example, a BCD element makes a decimal column that GetDecimal fills.
                 myDataTable.Columns.Add(elementMetadata.Name, GetDataType(elementMetadata.DataType));
@@ -172,37 +172,37 @@ namespace Ralvanor.DataAccesLayer
 
             // A second pass is needed because every column must exist before a row value can be
             // assigned by column name.
-            for (var i = 0; i < sapStucture.ElementCount; i++)
+            for (var i = 0; i < sapStructure.ElementCount; i++)
             {
-                var elementMetadata = sapStucture.GetElementMetadata(i);
+                var elementMetadata = sapStructure.GetElementMetadata(i);
                 switch (elementMetadata.DataType)
                 {
                     // SAP dates stay as text, because GetDataType gives DATE a string column.
                     case SAP.Middleware.Connector.RfcDataType.DATE:
-                        newDataRow[elementMetadata.Name] = sapStucture.GetString(elementMetadata.Name);
+                        newDataRow[elementMetadata.Name] = sapStructure.GetString(elementMetadata.Name);
                         break;
                     case SAP.Middleware.Connector.RfcDataType.BCD:
-                        newDataRow[elementMetadata.Name] = sapStucture.GetDecimal(elementMetadata.Name);
+                        newDataRow[elementMetadata.Name] = sapStructure.GetDecimal(elementMetadata.Name);
                         break;
                     case SAP.Middleware.Connector.RfcDataType.CHAR:
-                        newDataRow[elementMetadata.Name] = sapStucture.GetString(elementMetadata.Name);
+                        newDataRow[elementMetadata.Name] = sapStructure.GetString(elementMetadata.Name);
                         break;
                     case SAP.Middleware.Connector.RfcDataType.STRING:
-                        newDataRow[elementMetadata.Name] = sapStucture.GetString(elementMetadata.Name);
+                        newDataRow[elementMetadata.Name] = sapStructure.GetString(elementMetadata.Name);
                         break;
                     case SAP.Middleware.Connector.RfcDataType.INT2:
-                        newDataRow[elementMetadata.Name] = sapStucture.GetInt(elementMetadata.Name);
+                        newDataRow[elementMetadata.Name] = sapStructure.GetInt(elementMetadata.Name);
                         break;
                     case SAP.Middleware.Connector.RfcDataType.INT4:
-                        newDataRow[elementMetadata.Name] = sapStucture.GetInt(elementMetadata.Name);
+                        newDataRow[elementMetadata.Name] = sapStructure.GetInt(elementMetadata.Name);
                         break;
                     case SAP.Middleware.Connector.RfcDataType.FLOAT:
-                        newDataRow[elementMetadata.Name] = sapStucture.GetDouble(elementMetadata.Name);
+                        newDataRow[elementMetadata.Name] = sapStructure.GetDouble(elementMetadata.Name);
                         break;
                     // NUM, BYTE, INT1 and any other type land here. They are read as text to match
                     // the string column GetDataType gives them.
                     default:
-                        newDataRow[elementMetadata.Name] = sapStucture.GetString(elementMetadata.Name);
+                        newDataRow[elementMetadata.Name] = sapStructure.GetString(elementMetadata.Name);
                         break;
                 }
             }

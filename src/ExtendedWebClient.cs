@@ -21,29 +21,29 @@ namespace Ralvanor.DataAccesLayer
             if (ptype != null && ptype != "")
             {
                 wc.Proxy = new WebProxy(proxy, Convert.ToInt32(port));
-                System.Net.NetworkCredential ndd = new System.Net.NetworkCredential();
+                System.Net.NetworkCredential credentials = new System.Net.NetworkCredential();
 
                 if (username != null && username != "")
                 {
-                    ndd.UserName = username;
+                    credentials.UserName = username;
                     UpdateProxy = true;
                 }
 
                 if (password != null && password != "")
                 {
-                    ndd.Password = password;
+                    credentials.Password = password;
                     UpdateProxy = true;
                 }
 
                 if (domain != null && domain != "")
                 {
-                    ndd.Domain = domain;
+                    credentials.Domain = domain;
                     UpdateProxy = true;
                 }
 
                 if (UpdateProxy)
                 {
-                    wc.Proxy.Credentials = ndd;
+                    wc.Proxy.Credentials = credentials;
                 }
                 else
                 {

@@ -60,7 +60,7 @@ namespace Ralvanor.DataAccesLayer
         /// filled before the single call, so headers and items arrive together. Empty lists send
         /// empty tables.
         /// </summary>
-        public static void SetTahakkukData(List<ZHR_BILDIRGE_TAHAKKUK_BASLIK> tahakkukBaslikList,List<ZHR_BILDIRGE_TAHAKKUK_KALEM> takakkukKalem, string Sorgu_Id)
+        public static void SetTahakkukData(List<ZHR_BILDIRGE_TAHAKKUK_BASLIK> tahakkukBaslikList,List<ZHR_BILDIRGE_TAHAKKUK_KALEM> tahakkukKalemList, string Sorgu_Id)
         {
             try
             {
@@ -95,7 +95,7 @@ namespace Ralvanor.DataAccesLayer
                 // The same variable is reused for the item table, and the header rows are already
                 // stored in the function's IT_TH_BASLIK table.
                 structure = rfc.GetTable("IT_TH_KALEM");
-                foreach (ZHR_BILDIRGE_TAHAKKUK_KALEM item in takakkukKalem)
+                foreach (ZHR_BILDIRGE_TAHAKKUK_KALEM item in tahakkukKalemList)
                 {
                     structure.Append();
                     structure.SetValue("SORGU_ID", item.SORGU_ID);
@@ -266,9 +266,9 @@ namespace Ralvanor.DataAccesLayer
                 // The file name is the text after the last backslash. For "C:\\docs\\a.pdf" it is
                 // "a.pdf". Split always returns at least one element, so the "Dosya Eki" branch is
                 // not reached for non-empty input.
-                string[] lines = item.Split(new char[] { '\\' });
-                if (lines.Length != 0)
-                    fileName = lines[lines.Length - 1];
+                string[] pathParts = item.Split(new char[] { '\\' });
+                if (pathParts.Length != 0)
+                    fileName = pathParts[pathParts.Length - 1];
                 else
                     fileName = "Dosya Eki";
 
