@@ -148,7 +148,7 @@ namespace Ralvanor.DataAccesLayer
 
     public static class SapConnect
     {
-        private static ECCDestinationConfig cfg;
+        private static ECCDestinationConfig cfg = new ECCDestinationConfig();
         private static SAP.Middleware.Connector.RfcDestination dest;
         private static SAP.Middleware.Connector.RfcRepository repo;
         private static SapParameters sapParameters;
@@ -260,8 +260,6 @@ namespace Ralvanor.DataAccesLayer
         /// </summary>
         public static SAP.Middleware.Connector.IRfcFunction GetSapFuncProperities(String FuncName)
         {
-            if (cfg == null) cfg = new ECCDestinationConfig();
-
             // The configuration can be registered only once per process, so cfg is made once and
             // kept: it is the registered instance, whose ConfigurationChanged the connector hears.
             if (!SAP.Middleware.Connector.RfcDestinationManager.IsDestinationConfigurationRegistered())
@@ -281,7 +279,6 @@ namespace Ralvanor.DataAccesLayer
         /// </summary>
         public static SAP.Middleware.Connector.IRfcFunction GetSapFuncProperitiesWithParameters(String FuncName, SapParameters sapPrm)
         {
-            if (cfg == null) cfg = new ECCDestinationConfig();
             // This must be set before GetDestination, which can call GetParameters and read this
             // field.
             ECCDestinationConfig.SetParameters(sapPrm);
@@ -363,7 +360,6 @@ namespace Ralvanor.DataAccesLayer
             {
                 try
                 {
-                    if (cfg == null) cfg = new ECCDestinationConfig();
                     // Stored before GetDestination so the registered configuration reads these
                     // logon values.
                     SetParameters(sapPrm);
